@@ -52,7 +52,7 @@ namespace ContentTypeCustomForms2.CONTROLTEMPLATES.MyFolder
         {
             if (null != ddlCountries.SelectedItem)
             {
-                ddlTowns.DataSource = new[] { string.Empty }.Concat(Countries.Where(x => x.Name == ddlCountries.SelectedItem.Text).SelectMany(x => x.Towns, (x, y) => y));
+                ddlTowns.DataSource = new[] { string.Empty }.Concat(Countries.Where(x => x.Name == ddlCountries.SelectedItem.Text).SelectMany(x => x.Towns));
                 ddlTowns.DataBind();
             }
         }
@@ -95,7 +95,7 @@ namespace ContentTypeCustomForms2.CONTROLTEMPLATES.MyFolder
                 countryItem.Selected = true;
 
                 //populate towns as drop down list is populated dynamically
-                ddlTowns.DataSource = new[] { string.Empty }.Concat(Countries.Where(x => x.Name == ddlCountries.SelectedItem.Text).SelectMany(x => x.Towns, (x, y) => y));
+                ddlTowns.DataSource = new[] { string.Empty }.Concat(Countries.Where(x => x.Name == ddlCountries.SelectedItem.Text).SelectMany(x => x.Towns));
                 ddlTowns.DataBind();
 
                 //get the town name
