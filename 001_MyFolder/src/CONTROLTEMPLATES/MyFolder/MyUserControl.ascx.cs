@@ -44,8 +44,7 @@ namespace ContentTypeCustomForms.CONTROLTEMPLATES.MyFolder
         private void LoadFieldsValues()
         {
             //render the form with common values
-            var myValue = (String)SPContext.Current.ListItem["MyField"];
-            myTextBox.Text = myValue;
+            myTextBox.Text = (String)SPContext.Current.ListItem["MyField"];
         }
 
     }
